@@ -1,0 +1,6 @@
+namespace SolraTo.Models
+{
+    public class GARVOTIA_Lecturas_diarias : GARVOTIA_Lecturas
+    {
+    }
+}
