@@ -27,8 +27,8 @@ namespace SolraTo.Controllers
                 SqlCommand command = new SqlCommand(query, connection);
                 command.Parameters.AddWithValue("@Valor1", registro.Medidor);
                 command.Parameters.AddWithValue("@Valor2", registro.Grupo);
-                command.Parameters.AddWithValue("@Valor3", registro.notas);
-                command.Parameters.AddWithValue("@Valor4", registro.fecha_baja);
+                command.Parameters.AddWithValue("@Valor3", (object)registro.notas ?? DBNull.Value);
+                command.Parameters.AddWithValue("@Valor4", (object)registro.fecha_baja ?? DBNull.Value);
                 command.Parameters.AddWithValue("@Valor5", registro.id_estado);
                 try
                 {

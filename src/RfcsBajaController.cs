@@ -30,9 +30,9 @@ namespace SolraTo.Controllers
 
                 cmd.Parameters.AddWithValue("@Valor1", registro.id);
                 cmd.Parameters.AddWithValue("@Valor2", registro.Grupo);
-                cmd.Parameters.AddWithValue("@Valor3", registro.notas);
+                cmd.Parameters.AddWithValue("@Valor3", (object)registro.notas ?? DBNull.Value);
 
-                cmd.Parameters.AddWithValue("@Valor4", registro.fecha_baja);
+                cmd.Parameters.AddWithValue("@Valor4", (object)registro.fecha_baja ?? DBNull.Value);
                 
 
                 try

@@ -16,7 +16,8 @@ namespace SolraTo
             config.Routes.MapHttpRoute(
                 name: "Actualiza",
                 routeTemplate: "api/{controller}/{action}/{registro}",
-                defaults: new { RFC1 = RouteParameter.Optional }
+                defaults: new { registro = RouteParameter.Optional },
+                constraints: new { action = @"[A-Za-z_]\w*" }
             );
             config.Routes.MapHttpRoute(
                 name: "LecturasDiariasRfc",
@@ -25,8 +26,8 @@ namespace SolraTo
             );
             config.Routes.MapHttpRoute(
                 name: "LecturasDiariasRfcNsm",
-                routeTemplate: "api/{controller}/{fecha}/{rfc}/{nsmetl}",
-                defaults: new { fecha = RouteParameter.Optional, nsmetl = RouteParameter.Optional }
+                routeTemplate: "api/{controller}/{fecha}/{rfc}/{nsm}",
+                defaults: new { fecha = RouteParameter.Optional, nsm = RouteParameter.Optional }
             );
         }
     }
