@@ -16,7 +16,7 @@ namespace SolraTo.Controllers
         public List<GARVOTIA_GrupoBA> Get()
         {
             LecturasDAO dao = new LecturasDAO();
-            return dao.listaGrupoABJSON();
+            return dao.listaGrupoBAJSON();
         }
 
         [HttpPost]

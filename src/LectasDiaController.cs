@@ -10,21 +10,21 @@ namespace SolraTo.Controllers
         public IHttpActionResult Get(string fecha)
         {
             LecturasDAO dao = new LecturasDAO();
-            int validadasNsm = dao.listaConteoNsm1_JSON(fecha);
-            int canceladasNsm = dao.listaConteoNsm2_JSON(fecha);
-            int validadasEtl = dao.listaConteoLectas1_JSON(fecha);
-            int canceladasEtl = dao.listaConteoLectas2_JSON(fecha);
+            int validadasNsm = dao.listaConteoNsmValidadas_JSON(fecha);
+            int canceladasNsm = dao.listaConteoNsmCanceladas_JSON(fecha);
+            int validadasEtl = dao.listaConteoLectasValidadas_JSON(fecha);
+            int canceladasEtl = dao.listaConteoLectasCanceladas_JSON(fecha);
 
-            int validadasDif = validadasNsm - canceladasNsm;
-            int CanceladasDif = validadasEtl - canceladasEtl;
+            int difNsm = validadasNsm - canceladasNsm;
+            int difEtl = validadasEtl - canceladasEtl;
 
 
             int diferencias = (validadasNsm - canceladasNsm) - (validadasEtl - canceladasEtl);
             return Ok(new
             {
-                a1 = (int)(validadasDif),
-                a2 = (int)(CanceladasDif),
-                a3 = (int)(diferencias)
+                a1 = difNsm,
+                a2 = difEtl,
+                a3 = diferencias
             });
         }
     }

@@ -48,7 +48,7 @@ namespace SolraTo.DAOs
             return listaRfcs(Rfcs + " where Medidor = @Valor1 and RFC = @Valor2", nsm, rfc);
         }
 
-        public List<GARVOTIA_GrupoBA> listaGrupoABJSON()
+        public List<GARVOTIA_GrupoBA> listaGrupoBAJSON()
         {
             List<GARVOTIA_GrupoBA> lst = new List<GARVOTIA_GrupoBA>();
             foreach (DataRow dr in consulta("SELECT * FROM GARVOTIA_GrupoBA").Rows)
@@ -112,22 +112,22 @@ namespace SolraTo.DAOs
             return listaLecturas<GARVOTIA_Lecturas_diarias>(Diarias + " and RFC = @Valor2 and NSM = @Valor3", fecha, rfc, nsm);
         }
 
-        public int listaConteoNsm1_JSON(string fecha)
+        public int listaConteoNsmValidadas_JSON(string fecha)
         {
             return conteo("GARVOTIA_Lecturas", fecha, 1);
         }
 
-        public int listaConteoNsm2_JSON(string fecha)
+        public int listaConteoNsmCanceladas_JSON(string fecha)
         {
             return conteo("GARVOTIA_Lecturas", fecha, 2);
         }
 
-        public int listaConteoLectas1_JSON(string fecha)
+        public int listaConteoLectasValidadas_JSON(string fecha)
         {
             return conteo("GARVOTIA_Lecturas_diarias", fecha, 1);
         }
 
-        public int listaConteoLectas2_JSON(string fecha)
+        public int listaConteoLectasCanceladas_JSON(string fecha)
         {
             return conteo("GARVOTIA_Lecturas_diarias", fecha, 2);
         }
